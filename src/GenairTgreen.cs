@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class GenairTgreen : MonoBehaviour
+{
+	private Vector3 pos;
+	private Vector3 hold;
+	private Transform pTrans;
+	
+	void LateUpdate () 
+	{
+		
+		// This uses the same placement as the red marker. Showing and hiding it is left to the
+		// parent script.
+		GenairTargetScriptParent script = transform.parent.parent.GetComponent<GenairTargetScriptParent>();
+		pTrans=script.transform;
+			
+		hold.x=pTrans.rotation.x;
+	hold.y=pTrans.rotation.y;
+	hold.z=pTrans.rotation.z;	
+	
+	transform.rotation = Quaternion.Euler(hold) * Quaternion.Euler(50, 0, 0);
+			
+	pos=script.targetpos;
+	hold.x=pos.x;
+	hold.y=pos.y;
+	hold.z=pos.z;
+	transform.position = new Vector3(hold.x, hold.y, hold.z);
+			
+	}
+
+}

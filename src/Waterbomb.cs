@@ -1,0 +1,37 @@
+using UnityEngine;
+using System.Collections;
+using PathologicalGames;
+
+public class Waterbomb : MonoBehaviour {
+
+	
+	// Use this for initialization
+	void Start () {
+				
+		StartCoroutine(go() );
+		rigidbody.velocity = transform.up*155;
+					
+	}
+		
+	void OnSpawned(){
+		
+		rigidbody.velocity = transform.up*155;
+		collider.enabled = true;
+	
+	}
+	
+	void OnDespawned(){
+		
+		transform.parent = null;
+		
+	}
+	
+		
+	IEnumerator go(){
+		// The collider stays on for only 0.2 seconds after Start, so hits register only near the
+		// launch point.
+		yield return new WaitForSeconds(0.2f);
+		collider.enabled = false;
+	}
+		
+}
