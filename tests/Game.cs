@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in keeps static state, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts the game as the example does, on a save folder of its own.
+public static class Game
+{
+    public static string SaveFolder = Path.Combine(Path.GetTempPath(), "program-tests-" + Environment.ProcessId);
+
+    public static void Boot(string language = "en_US.UTF-8", bool keepSave = false)
+    {
+        Engine.Reset();
+        if (!keepSave && Directory.Exists(SaveFolder))
+        {
+            Directory.Delete(SaveFolder, true);
+        }
+        Engine.PersistentDataPath = SaveFolder;
+        Environment.SetEnvironmentVariable("LANG", language);
+        Scenes.Register();
+        Engine.Start("MainMenu");
+        Engine.Frame();
+    }
+
+    // Loads the scene as a level button would and runs its first frame.
+    public static void Load(string scene)
+    {
+        Application.LoadLevel(scene);
+        Engine.Frame();
+        Engine.Frame();
+    }
+
+    public static T Find<T>() where T : class => Engine.Objects<T>().First();
+
+    public static void CloseDialog() => Scenes.Dialog.SetBool("IsOpen", false);
+
+    public static void NoErrors() => Assert.Empty(Engine.Errors);
+}

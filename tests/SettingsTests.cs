@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine;
+using Xunit;
+
+public class SettingsTests
+{
+    [Fact]
+    public void SettingsAreSavedOnQuitAndLoadedByTheNextRun()
+    {
+        Game.Boot();
+        Assert.Equal(3, DataStoreScript.data.lives);
+        DataStoreScript.data.lives = 1;
+        DataStoreScript.data.levelThreeUL = true;
+        DataStoreScript.data.language = 4;
+        DataStoreScript.data.langChange = true;
+        Application.Quit();
+
+        Game.Boot(keepSave: true);
+        Assert.Equal(1, DataStoreScript.data.lives);
+        Assert.True(DataStoreScript.data.levelThreeUL);
+        Assert.Equal(4, DataStoreScript.data.language);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void ALaterCopyDestroysItselfAndTheFirstStays()
+    {
+        Game.Boot();
+        DataStoreScript first = DataStoreScript.data;
+        Game.Load("Level03");
+        Game.Load("MainMenu");
+        Assert.Same(first, DataStoreScript.data);
+        Assert.Single(Engine.Objects<DataStoreScript>());
+    }
+
+    [Fact]
+    public void ASaveFileHoldingAnotherTypeIsRefused()
+    {
+        Game.Boot();
+        using (FileStream file = File.Create(Application.persistentDataPath + "/playerInfo.dat"))
+        {
+            new BinaryFormatter().Serialize(file, new List<int> { 1, 2 });
+        }
+        Assert.Throws<SerializationException>(() => DataStoreScript.data.Load());
+    }
+}
