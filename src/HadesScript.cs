@@ -61,9 +61,9 @@ public class HadesScript : MonoBehaviour {
 		if (other.tag == "Amraam") {
 			health = 0;
 		}
-		// Damage is applied before the pop and EnemyFire early return, and each weaponFire hit
+		// Damage is applied before the pop and EnemyFire early return, and each weaponfire hit
 		// costs 1, so five hits from the spawn health.
-		if(other.tag == "weaponFire") {
+		if(other.tag == "weaponfire") {
 			health -= 1;
 		}
 		if (( (other.tag == "pop")||(other.tag == "EnemyFire"))) {

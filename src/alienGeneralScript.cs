@@ -90,6 +90,7 @@ public class alienGeneralScript : MonoBehaviour {
             subship.SetBool("Idle",true);
             main.SetBool("Lvl7",true);
             bigEngine.Play();
+            warningText = GameObject.FindGameObjectWithTag("WarningText");
              texty = warningText.GetComponent<UnityEngine.UI.Text>();
             texty.text="Reinforcements in: 20"; 
         }
@@ -246,6 +247,12 @@ public class alienGeneralScript : MonoBehaviour {
     void despawnit() {
         Globals.EndofLevelGuardianTwo = false;
         PoolManager.Pools["BadGuys"].Despawn(transform);
+    }
+    /// <summary>
+    /// Invoked 4 seconds after SpawnTyphoons; ends the level as despawnit does.
+    /// </summary>
+    void endgame() {
+        despawnit();
     }
     void engineOff(){
         bigEngine.Stop();

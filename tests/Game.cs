@@ -36,6 +36,24 @@ public static class Game
 
     public static T Find<T>() where T : class => Engine.Objects<T>().First();
 
+    // A new trigger tagged as given overlaps the target for a physics step, then goes.
+    public static void Hit(Component target, string tag, int times = 1)
+    {
+        for (int i = 0; i < times; i++)
+        {
+            var bolt = new GameObject("Bolt") { tag = tag };
+            bolt.transform.position = target.transform.position;
+            bolt.AddComponent<SphereCollider>().isTrigger = true;
+            Engine.Frame();
+            Engine.Frame();
+            UnityEngine.Object.Destroy(bolt);
+            Engine.Frame();
+        }
+    }
+
+    public static Transform Spawn(string pool, string prefab, Vector3 position) =>
+        PathologicalGames.PoolManager.Pools[pool].Spawn(prefab, position, Quaternion.identity);
+
     public static void CloseDialog() => Scenes.Dialog.SetBool("IsOpen", false);
 
     public static void NoErrors() => Assert.Empty(Engine.Errors);
