@@ -13,8 +13,8 @@ public class airTargets : MonoBehaviour {
 			gamob.SetActive(false);	
 		}
 		
-		// The grandparent must carry airTargetScriptParent, or this lookup fails every frame.
-		airTargetScriptParent airTargeter = transform.parent.parent.GetComponent<airTargetScriptParent>();
+		// The grandparent must carry airTargetScript, or this lookup fails every frame.
+		airTargetScript airTargeter = transform.parent.parent.GetComponent<airTargetScript>();
 		pTrans = airTargeter.transform;
 		hold.x = pTrans.rotation.x;
 		hold.y = pTrans.rotation.y;

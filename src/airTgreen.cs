@@ -8,9 +8,9 @@ public class airTgreen : MonoBehaviour {
 	// Update is called once per frame
 	void LateUpdate () {
 		
-		// The grandparent must carry airTargetScriptParent. This marker follows its camera-ray
+		// The grandparent must carry airTargetScript. This marker follows its camera-ray
 		// point.
-		airTargetScriptParent airTargeter = transform.parent.parent.GetComponent<airTargetScriptParent>();
+		airTargetScript airTargeter = transform.parent.parent.GetComponent<airTargetScript>();
 		pTrans = airTargeter.transform;
 		hold.x = pTrans.rotation.x;
 		hold.y = pTrans.rotation.y;

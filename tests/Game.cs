@@ -56,5 +56,28 @@ public static class Game
 
     public static void CloseDialog() => Scenes.Dialog.SetBool("IsOpen", false);
 
+    public static void RunUntil(Func<bool> done, float maxSeconds)
+    {
+        float end = Time.time + maxSeconds;
+        while (!done() && Time.time < end)
+        {
+            Engine.Frame();
+        }
+        Assert.True(done(), "not reached in " + maxSeconds + " s");
+    }
+
+    // Waits for the level's dialog panel to open, closes it as a player would, and returns its text.
+    public static string NextDialog(float maxSeconds = 30f)
+    {
+        RunUntil(() => Scenes.Dialog.GetBool("IsOpen"), maxSeconds);
+        string text = Scenes.DialogText.text;
+        CloseDialog();
+        return text;
+    }
+
+    // Spawned instances of that prefab that are active now.
+    public static int Active(string prefab) =>
+        Engine.Objects<Transform>().Count(t => t.name == prefab + "(Clone)" && t.gameObject.activeInHierarchy);
+
     public static void NoErrors() => Assert.Empty(Engine.Errors);
 }

@@ -48,3 +48,43 @@ public class SettingsTests
         Assert.Throws<SerializationException>(() => DataStoreScript.data.Load());
     }
 }
+
+public class StartupTests
+{
+    [Fact]
+    public void TheFirstSceneSetsDefaultsAndTheMachinesLanguage()
+    {
+        Game.Boot("ru_RU.UTF-8");
+        Assert.Equal(2, Globals.difficulty);
+        Assert.Equal(1, Globals.controls);
+        Assert.Equal(0, Globals.c17 + Globals.typhoonCNT + Globals.hades + Globals.GlauncherCNT);
+        Assert.Equal(1, DataStoreScript.data.language);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void EveryLoadResetsTheSceneFlagsAndTimeScale()
+    {
+        Game.Boot();
+        Time.timeScale = 0f;
+        Globals.gameoverflag = true;
+        Globals.guidedmissileenable = true;
+        Globals.EndofLevelGuardian = false;
+        Game.Load("Level03");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(Globals.gameoverflag);
+        Assert.False(Globals.guidedmissileenable);
+        Assert.True(Globals.EndofLevelGuardian);
+    }
+
+    [Fact]
+    public void AChosenLanguageOutlastsTheMachinesLanguage()
+    {
+        Game.Boot();
+        DataStoreScript.data.language = 3;
+        DataStoreScript.data.langChange = true;
+        Application.Quit();
+        Game.Boot("de_DE.UTF-8", keepSave: true);
+        Assert.Equal(3, DataStoreScript.data.language);
+    }
+}

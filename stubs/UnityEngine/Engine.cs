@@ -152,19 +152,7 @@ namespace UnityEngine
 
         static void EndOfFrame()
         {
-            foreach (Object obj in toDestroy.ToList())
-            {
-                if (obj is GameObject go)
-                {
-                    Remove(go);
-                }
-                else if (obj is Component component && !obj.destroyed)
-                {
-                    component.destroyed = true;
-                    component.gameObject.components.Remove(component);
-                }
-            }
-            toDestroy.Clear();
+            DestroyPending();
             if (pendingLevel >= 0)
             {
                 int level = pendingLevel;
@@ -181,7 +169,26 @@ namespace UnityEngine
                         Send(behaviour, "OnLevelWasLoaded", level);
                     }
                 }
+                // What the new scene destroyed as it woke goes before its first frame.
+                DestroyPending();
             }
+        }
+
+        static void DestroyPending()
+        {
+            foreach (Object obj in toDestroy.ToList())
+            {
+                if (obj is GameObject go)
+                {
+                    Remove(go);
+                }
+                else if (obj is Component component && !obj.destroyed)
+                {
+                    component.destroyed = true;
+                    component.gameObject.components.Remove(component);
+                }
+            }
+            toDestroy.Clear();
         }
 
         static void Build(int index)
