@@ -483,7 +483,7 @@ public static class Scenes
             // Scrolls towards the player, as the piece's clip does.
             go.AddComponent<Animation>();
             go.AddComponent<Rigidbody>().useGravity = false;
-            go.rigidbody.velocity = new Vector3(0f, 0f, -50f);
+            go.rigidbody.velocity = new Vector3(0f, 0f, -40f);
         }
         return go;
     }

@@ -75,6 +75,18 @@ public static class Game
         return text;
     }
 
+    // Runs until done, and returns which of the prefabs had an active instance on the way.
+    public static string[] Seen(string[] prefabs, Func<bool> done, float maxSeconds)
+    {
+        var seen = new System.Collections.Generic.HashSet<string>();
+        RunUntil(() =>
+        {
+            seen.UnionWith(prefabs.Where(p => Active(p) > 0));
+            return done();
+        }, maxSeconds);
+        return prefabs.Where(seen.Contains).ToArray();
+    }
+
     // Spawned instances of that prefab that are active now.
     public static int Active(string prefab) =>
         Engine.Objects<Transform>().Count(t => t.name == prefab + "(Clone)" && t.gameObject.activeInHierarchy);
