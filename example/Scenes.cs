@@ -298,7 +298,7 @@ public static class Scenes
                 go.AddComponent<Rigidbody>().useGravity = false;
                 var typhoon = go.AddComponent<TyphoonContoller>();
                 typhoon.caps = go.AddComponent<CapsuleCollider>();
-                typhoon.box = go.AddComponent<BoxCollider>();
+                typhoon.box = Child("Wings", go).AddComponent<BoxCollider>();
                 typhoon.mesh = go.AddComponent<MeshRenderer>();
                 typhoon.kaboom = Fx("kaboom");
                 typhoon.globeMbigpop = Fx("globeMbigpop");
@@ -337,7 +337,8 @@ public static class Scenes
                 AirTarget(go);
                 break;
             case "AlienBoat":
-                Body(go, 2f).tag = "EnemyAircraft";
+                go.tag = "EnemyAircraft";
+                go.AddComponent<Rigidbody>().useGravity = false;
                 var alienBoat = go.AddComponent<alienBoatScript>();
                 alienBoat.capsone = go.AddComponent<CapsuleCollider>();
                 alienBoat.mesh = go.AddComponent<MeshRenderer>();
@@ -353,7 +354,8 @@ public static class Scenes
                 AirTarget(go);
                 break;
             case "Alien convoy Engine":
-                Body(go, 1.5f).tag = "EnemyAircraft";
+                go.tag = "EnemyAircraft";
+                go.AddComponent<Rigidbody>().useGravity = false;
                 var convoy = go.AddComponent<alienCEngineScript>();
                 convoy.capsone = go.AddComponent<CapsuleCollider>();
                 convoy.mesh = go.AddComponent<MeshRenderer>();

@@ -19,3 +19,85 @@ public class EnemyTests
         Game.NoErrors();
     }
 }
+
+public class EnemyRuleTests
+{
+    [Fact]
+    public void ConvoyEnginesShrugOffPopsAndDieToFiveBoltsOrOneMissile()
+    {
+        Game.Boot();
+        Game.Load("Level07");
+        Transform engine = Game.Spawn("BadGuys", "Alien convoy Engine", new Vector3(0f, 0f, 40f));
+        Game.Hit(engine, "pop", 3);
+        Game.Hit(engine, "weaponfire", 4);
+        Assert.True(engine.gameObject.activeSelf);
+        Game.Hit(engine, "weaponfire");
+        Assert.False(engine.gameObject.activeSelf);
+
+        Transform boat = Game.Spawn("BadGuys", "AlienBoat", new Vector3(10f, 0f, 40f));
+        Game.Hit(boat, "Amraam");
+        Assert.False(boat.gameObject.activeSelf);
+        Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { Globals.cEngs, Globals.cEngsCNT, Globals.boat, Globals.boatCNT });
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void AFriendlyLossCountsOnceHoweverOftenItIsHit()
+    {
+        Game.Boot();
+        Game.Load("Level03");
+        Transform typhoon = Game.Spawn("GoodGuys", "TyphoonB", new Vector3(0f, 0f, 40f));
+        Game.Hit(typhoon, "weaponfire", 5);
+        Game.Hit(typhoon, "EnemyAircraft");
+        Assert.Equal(1, Globals.typhoon);
+        Assert.True(typhoon.rigidbody.useGravity);
+
+        Transform globe = Game.Spawn("GoodGuys", "Globemaster", new Vector3(20f, 0f, 40f));
+        Game.Hit(globe, "Player");
+        Game.Hit(globe, "Amraam");
+        Assert.Equal(new[] { 1, 1 }, new[] { Globals.c17, Globals.c17CNT });
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void TheEscortCannotDieOnItsFirstPassButItsEnginesCan()
+    {
+        Game.Boot();
+        Game.Load("Level05");
+        Transform escort = Game.Spawn("BadGuys", "SciFi_Ship_Escort-FBX", new Vector3(0f, 0f, 40f));
+        var script = escort.GetComponent<AlienEscortScript>();
+        Game.Hit(escort, "Amraam", 2);
+        Assert.Equal(1000000 - 20, script.health);
+
+        var engines = escort.GetComponentInChildren<EscortEngs>();
+        Engine.Frame();
+        Game.Hit(engines, "Amraam", 5);
+        Assert.True(engines.bustEng.isPlaying);
+        Assert.True(script.thisUn.GetBool("escortDead"));
+        Assert.True(Globals.EndofLevelGuardianTwo);
+
+        Globals.gameflag1 = true;
+        PathologicalGames.PoolManager.Pools["BadGuys"].Despawn(escort);
+        escort = Game.Spawn("BadGuys", "SciFi_Ship_Escort-FBX", new Vector3(0f, 0f, 40f));
+        Game.Hit(escort, "Amraam", 20);
+        Assert.True(script.thisUn.GetBool("EscortDead2"));
+        Assert.False(script.firing.fire);
+        Game.NoErrors();
+    }
+
+    [Fact]
+    public void GrenadeLaunchersCountTheirSpawnsAndFallToAMissileNotAPop()
+    {
+        Game.Boot();
+        Game.Load("Level05");
+        Transform launcher = Game.Spawn("BadGuys", "alienGLauncher", new Vector3(0f, 0f, 100f));
+        Transform body = launcher.GetComponentInChildren<GrenadedLauncherScript>().transform;
+        Game.Hit(body, "pop");
+        Assert.True(launcher.gameObject.activeSelf);
+        Game.Hit(body, "Amraam");
+        Assert.False(launcher.gameObject.activeSelf);
+        Assert.Equal(1, Game.Active("ALienBigBang"));
+        Assert.Equal(new[] { 1, 1 }, new[] { Globals.Glauncher, Globals.GlauncherCNT });
+        Game.NoErrors();
+    }
+}
