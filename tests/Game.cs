@@ -15,6 +15,12 @@ public static class Game
     public static void Boot(string language = "en_US.UTF-8", bool keepSave = false)
     {
         Engine.Reset();
+        // The scripts' static fields start empty, as in a new process.
+        foreach (var field in typeof(Globals).Assembly.GetTypes().SelectMany(t => t.GetFields(
+            System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)))
+        {
+            field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+        }
         if (!keepSave && Directory.Exists(SaveFolder))
         {
             Directory.Delete(SaveFolder, true);
@@ -34,7 +40,9 @@ public static class Game
         Engine.Frame();
     }
 
-    public static T Find<T>() where T : class => Engine.Objects<T>().First();
+    // An active one where there is one (prefab templates are inactive).
+    public static T Find<T>() where T : Component =>
+        Engine.Objects<T>().OrderBy(c => c.gameObject.activeInHierarchy ? 0 : 1).First();
 
     // A new trigger tagged as given overlaps the target for a physics step, then goes.
     public static void Hit(Component target, string tag, int times = 1)
