@@ -496,7 +496,7 @@ public static class Scenes
         GameObject marker = Child(name, parent, Vector3.zero, "NoHit");
         var collider = marker.AddComponent<SphereCollider>();
         collider.isTrigger = true;
-        collider.radius = 1f;
+        collider.radius = 3f;
         return marker;
     }
 
