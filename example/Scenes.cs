@@ -500,26 +500,29 @@ public static class Scenes
         return marker;
     }
 
-    static airTargetScript AirTarget(GameObject owner)
+    // The markers under a targeting script: the red one, which hides itself, and the green one.
+    static (GameObject red, GameObject green) Markers<TRed, TGreen>(MonoBehaviour target)
+        where TRed : MonoBehaviour where TGreen : MonoBehaviour
+    {
+        GameObject markers = Child("Markers", target.gameObject);
+        GameObject red = Marker("RedLock", markers);
+        typeof(TRed).GetField("gamob").SetValue(red.AddComponent<TRed>(), red);
+        GameObject green = Child("GreenLock", markers);
+        green.AddComponent<TGreen>();
+        return (red, green);
+    }
+
+    static void AirTarget(GameObject owner)
     {
         var target = Child("Target", owner).AddComponent<airTargetScript>();
-        GameObject markers = Child("Markers", target.gameObject);
-        target.redlock = Marker("RedLock", markers);
-        target.redlock.AddComponent<airTargets>().gamob = target.redlock;
-        target.greenlock = Child("GreenLock", markers);
-        target.greenlock.AddComponent<airTgreen>();
+        (target.redlock, target.greenlock) = Markers<airTargets, airTgreen>(target);
         target.Gmissile = Prefab("GuidedMissile");
-        return target;
     }
 
     static airTargetScriptParent AirTargetParent(GameObject owner)
     {
         var target = Child("Target", owner).AddComponent<airTargetScriptParent>();
-        GameObject markers = Child("Markers", target.gameObject);
-        target.redlock = Marker("RedLock", markers);
-        target.redlock.AddComponent<airTargetsP>().gamob = target.redlock;
-        target.greenlock = Child("GreenLock", markers);
-        target.greenlock.AddComponent<airTgreenP>();
+        (target.redlock, target.greenlock) = Markers<airTargetsP, airTgreenP>(target);
         target.Gmissile = Prefab("GuidedMissile");
         return target;
     }
@@ -527,11 +530,7 @@ public static class Scenes
     static GameObject GenTarget(GameObject owner, Animator general)
     {
         var target = Child("Targets", owner).AddComponent<GenairTargetScriptParent>();
-        GameObject markers = Child("Markers", target.gameObject);
-        target.redlock = Marker("RedLock", markers);
-        target.redlock.AddComponent<GenairTargets>().gamob = target.redlock;
-        target.greenlock = Child("GreenLock", markers);
-        target.greenlock.AddComponent<GenairTgreen>();
+        (target.redlock, target.greenlock) = Markers<GenairTargets, GenairTgreen>(target);
         target.Gmissile = Prefab("GuidedMissile");
         target.genAnim = general;
         return target.gameObject;

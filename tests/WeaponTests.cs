@@ -17,6 +17,18 @@ public class WeaponTests
         Engine.Frame();
     }
 
+    // Raises the flag, waits for the red marker, taps it and checks that it turned green.
+    static void LockOn(GameObject redlock, GameObject greenlock, bool bomb = false)
+    {
+        Engine.Run(0.1f);
+        Globals.guidedbombenable = bomb;
+        Globals.guidedmissileenable = !bomb;
+        Engine.Run(0.1f);
+        Assert.True(redlock.activeSelf);
+        Tap();
+        Assert.True(greenlock.activeSelf);
+    }
+
     [Fact]
     public void ATapOnTheRedMarkerTurnsItGreenAndLaunchesTheMissile()
     {
@@ -50,12 +62,7 @@ public class WeaponTests
         Game.Load("Level05");
         Transform launcher = Game.Spawn("BadGuys", "alienGLauncher", OnAxis);
         var target = launcher.GetComponentInChildren<airTargetScriptParent>();
-        Engine.Run(0.1f);
-        Globals.guidedmissileenable = true;
-        Engine.Run(0.1f);
-        Assert.True(target.redlock.activeSelf);
-        Tap();
-        Assert.True(target.greenlock.activeSelf);
+        LockOn(target.redlock, target.greenlock);
         Assert.Equal(1, Game.Active("GuidedMissile"));
         Game.NoErrors();
     }
@@ -67,12 +74,7 @@ public class WeaponTests
         Game.Load("Level03");
         Transform turret = Game.Spawn("BadGuys", "Alien RocketLauncher", new Vector3(0f, 0f, 60f));
         var script = turret.GetComponent<GtATarget>();
-        Engine.Run(0.1f);
-        Globals.guidedbombenable = true;
-        Engine.Run(0.1f);
-        Assert.True(script.redlock.activeSelf);
-        Tap();
-        Assert.True(script.greenlock.activeSelf);
+        LockOn(script.redlock, script.greenlock, bomb: true);
         Assert.False(Globals.guidedbombenable);
         Engine.Run(1.8f);
         Assert.Equal(0, Globals.AAT);
@@ -121,11 +123,7 @@ public class WeaponTests
         Engine.Run(21f);
         Assert.True(script.targets.activeSelf);
         var target = script.targets.GetComponent<GenairTargetScriptParent>();
-        Globals.guidedmissileenable = true;
-        Engine.Run(0.1f);
-        Assert.True(target.redlock.activeSelf);
-        Tap();
-        Assert.True(target.greenlock.activeSelf);
+        LockOn(target.redlock, target.greenlock);
         Assert.Equal(1, Game.Active("GuidedMissile"));
         Engine.Run(1.5f);
         Assert.Equal(1, Game.Active("Gen AttackTyphs1"));
