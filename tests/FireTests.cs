@@ -98,7 +98,7 @@ public class FireTests
     }
 
     [Fact]
-    public void AGrenadeBurstsIntoFourFireballsThatBurnOutInThreeSeconds()
+    public void AGrenadeBurstsIntoFourFireballsThatBurnOutInThreeSecondsEachLife()
     {
         Game.Boot();
         Game.Load("Level05");
@@ -110,6 +110,11 @@ public class FireTests
         Assert.Equal(4, Game.Active("Fireball"));
         Engine.Run(0.3f);
         Assert.Equal(0, Game.Active("Fireball"));
+        // The next burst reuses the four; timers set in their first life no longer end them.
+        var pool = PathologicalGames.PoolManager.Pools["FireShots"];
+        pool.Despawn(pool.Spawn("AlienGrenade", Vector3.zero, Quaternion.identity));
+        Engine.Run(2.9f);
+        Assert.Equal(4, Game.Active("Fireball"));
         Game.NoErrors();
     }
 }

@@ -21,6 +21,8 @@ namespace PathologicalGames
         readonly Dictionary<Transform, Transform> prefabOf = new Dictionary<Transform, Transform>();
         readonly HashSet<Transform> spawned = new HashSet<Transform>();
         readonly List<Transform> despawned = new List<Transform>();
+        // How many times each instance has been spawned, so a timer knows the life it was set in.
+        readonly Dictionary<Transform, int> lives = new Dictionary<Transform, int>();
 
         void Awake() => PoolManager.Pools[poolName] = this;
 
@@ -71,6 +73,7 @@ namespace PathologicalGames
             instance.position = pos;
             instance.rotation = rot;
             spawned.Add(instance);
+            lives[instance] = lives.GetValueOrDefault(instance) + 1;
             instance.gameObject.SetActive(true);
             foreach (GameObject go in Engine.Tree(instance.gameObject).Where(g => g.activeInHierarchy).ToList())
             {
@@ -96,13 +99,14 @@ namespace PathologicalGames
             despawned.Add(instance);
         }
 
-        // Despawns after that much game time, unless it is despawned already.
-        public void Despawn(Transform instance, float seconds) => StartCoroutine(DespawnLater(instance, seconds));
+        // Despawns after that much game time, unless this life of the instance has ended already.
+        public void Despawn(Transform instance, float seconds) =>
+            StartCoroutine(DespawnLater(instance, instance is null ? 0 : lives.GetValueOrDefault(instance), seconds));
 
-        IEnumerator DespawnLater(Transform instance, float seconds)
+        IEnumerator DespawnLater(Transform instance, int life, float seconds)
         {
             yield return new WaitForSeconds(seconds);
-            if (spawned.Contains(instance))
+            if (spawned.Contains(instance) && lives[instance] == life)
             {
                 Despawn(instance);
             }
