@@ -44,15 +44,15 @@ public class AlienEscortScript : MonoBehaviour
 		void fireOne ()
 		{
 				PoolManager.Pools ["FireShots"].Spawn ("EnemyBolt", gunspawn.position, transform.rotation);
-				BC1 = PoolManager.Pools ["FireShots"].Spawn ("EnemyMuzzleFlash1", gunspawn.position, transform.rotation);
-				BC1.parent = transform;
+				Transform flash = PoolManager.Pools ["FireShots"].Spawn ("EnemyMuzzleFlash1", gunspawn.position, transform.rotation);
+				flash.parent = transform;
 		}
 
 		void fireTwo ()
 		{
 				PoolManager.Pools ["FireShots"].Spawn ("EnemyBolt", gunspawnTwo.position, transform.rotation);
-				BC1 = PoolManager.Pools ["FireShots"].Spawn ("EnemyMuzzleFlash1", gunspawnTwo.position, transform.rotation);
-				BC1.parent = transform;
+				Transform flash = PoolManager.Pools ["FireShots"].Spawn ("EnemyMuzzleFlash1", gunspawnTwo.position, transform.rotation);
+				flash.parent = transform;
 		}
 
 		/// <summary>

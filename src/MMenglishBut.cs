@@ -13,6 +13,7 @@ public class MMenglishBut : MonoBehaviour {
 
 	void clickEng() {
 		DataStoreScript.data.language = 0;
+		DataStoreScript.data.langChange = true;
 		// Reloads the current scene, so Start runs again with language 0.
 		Application.LoadLevel(Application.loadedLevel);
 	}

@@ -77,7 +77,7 @@ public class mLangGameTwo : MonoBehaviour
             JPTwo.text = "Joypad 2";
             quit.text = "Dejar";
             resume.text = "Continuar";
-            wingman.text = "pilot Extra";
+            wingman.text = "piloto adicional";
         }
 
         if (DataStoreScript.data.language == 2)
@@ -96,7 +96,7 @@ public class mLangGameTwo : MonoBehaviour
             JPTwo.text = "Joypad 2";
             quit.text = "Smettere";
             resume.text = "continuare";
-            wingman.text = "piloto adicional";
+            wingman.text = "pilot Extra";
         }
 
         if (DataStoreScript.data.language == 4)

@@ -24,7 +24,7 @@ public class MenuTests
         Game.Load("Level03");
         var labels = Game.Find<mLangGameTwo>();
         Assert.Equal("Su piloto está muerto", labels.pilotdead.text);
-        Assert.Equal("pilot Extra", labels.wingman.text);
+        Assert.Equal("piloto adicional", labels.wingman.text);
         Game.Load("Level06");
         Assert.Equal("Su piloto está muerto", Game.Find<mLangGame>().pilotdead.text);
         Game.NoErrors();
@@ -76,6 +76,12 @@ public class MenuTests
         Engine.Frame();
         Assert.Equal(0, DataStoreScript.data.language);
         Assert.Equal("MainMenu", Application.loadedLevelName);
+        Assert.False(Game.Find<MMenglishBut>().gameObject.activeSelf);
+
+        // The choice outlasts a restart on the Italian machine.
+        Application.Quit();
+        Game.Boot("it_IT.UTF-8", keepSave: true);
+        Assert.Equal(0, DataStoreScript.data.language);
         Assert.False(Game.Find<MMenglishBut>().gameObject.activeSelf);
         Game.NoErrors();
     }

@@ -132,6 +132,7 @@ public class BossTests
         escort.gameObject.SendMessage("spawnWeaponsOne");
         Assert.Equal(1, Game.Active("CanonLaser"));
         Assert.Equal(1, Game.Active("dishBase"));
+        escort.gameObject.SendMessage("fireOne");
         escort.gameObject.SendMessage("despawnit");
         Assert.True(Globals.gameflag1);
         Assert.Equal(0, Game.Active("CanonLaser") + Game.Active("dishBase"));
@@ -142,6 +143,7 @@ public class BossTests
         Assert.Equal(0, Game.Active("CanonLaser"));
         escort.gameObject.SendMessage("killit");
         Assert.True(Globals.bigCruiserdead);
+        Game.NoErrors();
     }
 
     [Fact]

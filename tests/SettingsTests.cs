@@ -76,15 +76,4 @@ public class StartupTests
         Assert.False(Globals.guidedmissileenable);
         Assert.True(Globals.EndofLevelGuardian);
     }
-
-    [Fact]
-    public void AChosenLanguageOutlastsTheMachinesLanguage()
-    {
-        Game.Boot();
-        DataStoreScript.data.language = 3;
-        DataStoreScript.data.langChange = true;
-        Application.Quit();
-        Game.Boot("de_DE.UTF-8", keepSave: true);
-        Assert.Equal(3, DataStoreScript.data.language);
-    }
 }
