@@ -74,7 +74,7 @@ public class AdManagerScript : MonoBehaviour
 
 		/// <summary>
 		/// Clears the three result flags first, so the waiting coroutines only react to this ad's
-		/// result. If no ad is ready, nothing is shown.
+		/// result. If no ad is ready, nothing is shown and the result is Failed.
 		/// </summary>
 		public void playInAD ()
 		{
@@ -85,6 +85,8 @@ public class AdManagerScript : MonoBehaviour
 				options1.resultCallback = this.AdCallbackHandler;
 				if (Advertisement.isReady ()) {
 						Advertisement.Show (null, options1);
+				} else {
+						failed = true;
 				}
 		}
 
@@ -101,6 +103,8 @@ public class AdManagerScript : MonoBehaviour
 				options1.resultCallback = this.AdCallbackHandler;
 				if (Advertisement.isReady ("rewardedVideo")) {
 						Advertisement.Show ("rewardedVideo", options1);
+				} else {
+						failed = true;
 				}
 		}
 

@@ -72,9 +72,10 @@ public class DataStoreScript : MonoBehaviour {
 			
 			BinaryFormatter bf = new BinaryFormatter ();
 			bf.Binder = new PlayerDataBinder ();
-			FileStream file = File.Open (Application.persistentDataPath + "/playerInfo.dat", FileMode.Open);
-			PlayerData playerData = (PlayerData)bf.Deserialize (file);
-			file.Close ();
+			PlayerData playerData;
+			using (FileStream file = File.Open (Application.persistentDataPath + "/playerInfo.dat", FileMode.Open)) {
+				playerData = (PlayerData)bf.Deserialize (file);
+			}
 
 			tiltSens = playerData.tiltSens;
 			joypadSens = playerData.joypadSens;

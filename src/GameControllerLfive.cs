@@ -263,9 +263,9 @@ public class GameControllerLfive : MonoBehaviour
 					
 					
 				}
-				// Checked on every pass while the panel is closed. Once EndofLevelGuardianTwo is
-				// false, it waits 15 s and then jumps to the victory dialogue.
-				if (!Globals.EndofLevelGuardianTwo) {
+				// Checked on every pass in state 2 while the panel is closed. Once
+				// EndofLevelGuardianTwo is false, it waits 15 s and then jumps to the victory dialogue.
+				if (waveNumber == 2 && !Globals.EndofLevelGuardianTwo) {
 					yield return new WaitForSeconds(15);
 					waveNumber = 10;
 					

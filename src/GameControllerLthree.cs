@@ -21,8 +21,8 @@ public class GameControllerLthree : MonoBehaviour {
 	
 	public Animator GameOverAnim, Reinforce, RestartAnim, QuitAnim;
 	/// <summary>
-	/// Holds the level's stage: 0 briefing, 1 waves, 10 complete, 10.5 casualties, 10.6 kills, 11.5
-	/// advert. Exact float comparison works because only these literals are ever assigned.
+	/// Holds the level's stage: 0 briefing, 1 waves, 10 complete, 10.5 casualties, 10.6 kills, 11
+	/// advert prompt, 11.5 advert. Exact float comparison works because only these literals are ever assigned.
 	/// </summary>
 	float waveNumber = 0;
 	
@@ -132,7 +132,7 @@ public class GameControllerLthree : MonoBehaviour {
 			if(waveNumber == 10.6f&& !Globals.gameoverflag && !moveTut.GetBool("IsOpen")){
 				mTut.text = "Enemies destroyed\nProbes = " + Globals.Aprobe + " / " + Globals.AprobeCNT + "\nScouts = " + Globals.Ascout + " / "  + Globals.AscoutCNT + "\nJets = " + Globals.Ajet + " / " + Globals.AjetCNT + "\nRocktetLaunchers = " + Globals.AAT + " / " + Globals.AATCNT;
 				moveTut.SetBool ("IsOpen", true);
-				waveNumber = 11.5f;
+				waveNumber = 11;
 				yield return new WaitForSeconds (startWait); // wait until GUI is visable then continue
 			}
 			

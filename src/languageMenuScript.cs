@@ -132,7 +132,7 @@ public class languageMenuScript : MonoBehaviour {
             back.text="Indietro";
             backTwo.text="Indietro";
             next.text="Il prossimo";
-            selectlvltwo.text="eleziona il livello";
+            selectlvltwo.text="Seleziona il livello";
             language.text="lingua";
         }
         //spanish
@@ -148,7 +148,7 @@ public class languageMenuScript : MonoBehaviour {
             difficulty.text="Dificultad";
             controls.text="Controles";
             credits.text="Créditos";
-            mainmenuTwo.text="Menú principa";
+            mainmenuTwo.text="Menú principal";
             difficultyTwo.text="Dificultad";
             easy.text="Fácil";
             medium.text="Medio";
@@ -156,7 +156,7 @@ public class languageMenuScript : MonoBehaviour {
             TiltL.text="Inclinación 1";
             TiltR.text="Inclinación 2";
             JPL.text="joypad 1";
-            JPR.text="joypadа 2";
+            JPR.text="joypad 2";
             OptionsThree.text="Opciones";
             optionsFour.text="Opciones";
             selectlvl.text="Selecciona el nivel";
@@ -262,7 +262,7 @@ public class languageMenuScript : MonoBehaviour {
             controls.text="コントロール";
             credits.text="クレジット";
             mainmenuTwo.text="メインメニュー";
-            difficultyTwo.text="困难";
+            difficultyTwo.text="困難";
             easy.text="簡単に";
             medium.text="中";
             hard.text="ハード";
@@ -289,7 +289,7 @@ public class languageMenuScript : MonoBehaviour {
         // Code 7 uses Arabic text.
         if(DataStoreScript.data.language==7)
         {
-            mainmenu.text="القائمة الرئيسيةالقائمة الرئيسية";
+            mainmenu.text="القائمة الرئيسية";
             start.text="بداية";
             options.text="خيارات";
             Fundit.text="تمويل ذلك";

@@ -32,6 +32,12 @@ public class AdTests
         Frames();
         Assert.Equal(3, DataStoreScript.data.lives);
         Assert.Equal("Level03", Application.loadedLevelName);
+
+        DataStoreScript.data.lives = 0;
+        Advertisement.SetReady(false);
+        Game.Find<AdManagerScript>().checkLives();
+        Frames();
+        Assert.Equal(3, DataStoreScript.data.lives);
         Game.NoErrors();
     }
 
@@ -92,7 +98,7 @@ public class AdTests
     }
 
     [Fact]
-    public void ASkippedOrFailedUnlockAdReturnsToTheMenuLocked()
+    public void ASkippedFailedOrMissingUnlockAdReturnsToTheMenuLocked()
     {
         AdManagerScript ads = Level("Level03");
         Advertisement.SetNextResult(ShowResult.Skipped);
@@ -107,6 +113,13 @@ public class AdTests
         ads.unlockFive();
         Frames();
         Assert.False(DataStoreScript.data.levelFiveUL);
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+
+        ads = Level("Level05");
+        Advertisement.SetReady(false);
+        ads.unlockFour();
+        Frames();
+        Assert.False(DataStoreScript.data.levelFourUL);
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 }

@@ -19,6 +19,7 @@ public class LevelTests
         Assert.Equal("Casualties\nJets = " + Globals.typhoon + "/" + Globals.typhoonCNT + "\nTransports = " + Globals.c17 + "/" + Globals.c17CNT,
             Game.NextDialog());
         Assert.StartsWith("Enemies destroyed\nProbes = ", Game.NextDialog());
+        Assert.StartsWith("Watch Advert to unlock the next level.", Game.NextDialog());
         Game.RunUntil(() => Application.loadedLevelName == "Level04", 5f);
         Assert.True(DataStoreScript.data.levelTwoUL);
         Game.NoErrors();

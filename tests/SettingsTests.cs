@@ -46,6 +46,13 @@ public class SettingsTests
             new BinaryFormatter().Serialize(file, new List<int> { 1, 2 });
         }
         Assert.Throws<SerializationException>(() => DataStoreScript.data.Load());
+
+        // The refused file is closed again, so the quit can write a good save over it.
+        DataStoreScript.data.lives = 2;
+        Application.Quit();
+        Game.Boot(keepSave: true);
+        Assert.Equal(2, DataStoreScript.data.lives);
+        Game.NoErrors();
     }
 }
 

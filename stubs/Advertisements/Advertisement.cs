@@ -1,5 +1,6 @@
 // Stand-in for the Unity Ads service: there is no ad to play, so a shown ad ends at once and its
-// callback gets Finished, unless a test has chosen another result for the next ad.
+// callback gets Finished, unless a test has chosen another result for the next ad or that none
+// is ready.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -36,6 +37,9 @@ namespace UnityEngine.Advertisements
 
         // For a test only: the result of the next ad shown.
         public static void SetNextResult(ShowResult result) => nextResult = result;
+
+        // For a test only: whether an ad is ready to show, until the next Initialize.
+        public static void SetReady(bool ready) => initialized = ready;
 
         internal static void Reset()
         {
