@@ -111,7 +111,7 @@ public class CityMover : MonoBehaviour
 					
 								if (cnt < 20 && cnt > 1) {
 					
-										Transform gun = PoolManager.Pools ["BadGuys"].Spawn ("alienGLauncher", new Vector3 (gunspot.position.x, gunspot.position.y + 3, gunspot1.position.z), gunspot.rotation);
+										Transform gun = PoolManager.Pools ["BadGuys"].Spawn ("alienGLauncher", new Vector3 (gunspot.position.x, gunspot.position.y + 3, gunspot.position.z), gunspot.rotation);
 										gun.parent = transform;
 						
 										gun = PoolManager.Pools ["BadGuys"].Spawn ("BigGun", new Vector3 (gunspot22.position.x, gunspot22.position.y + 3, gunspot22.position.z), gunspot22.rotation);

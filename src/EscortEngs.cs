@@ -18,6 +18,7 @@ public class EscortEngs : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		health = 50;
+		score = true;
 		firing = gameObject.GetComponentInChildren<airTargetScript>();
 	}
 	
@@ -57,9 +58,13 @@ public class EscortEngs : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Resets the animator flag so a reused escort starts alive.
+	/// Resets the animator flag, health, score and engines so a reused escort starts alive.
 	/// </summary>
 	void OnDespawned(){
 		bigTalienanim.SetBool("escortDead", false);
+		health = 50;
+		score = true;
+		engL.Play();
+		engR.Play();
 	}
 }

@@ -67,7 +67,7 @@ using UnityEngine; using System.Collections; using PathologicalGames; public cla
 				switchon = false;
 			}
 		}
-		if(!switchon){
+		if(!switchon && health > 0){
 			position.y = player.position.y;
 			position.x = player.position.x +3.6f;
 			position.z = player.position.z - 3;

@@ -85,6 +85,7 @@ public class GenairTargetScriptParent : MonoBehaviour
 				}
 			}
 		}
+		if(fire==false){redlock.SetActive(false);}
 	}
 
 	void OnTriggerStay(Collider other){
@@ -96,7 +97,7 @@ public class GenairTargetScriptParent : MonoBehaviour
 //call this when turret hidden again
 void OnSpawned() {
 	// Start runs once per instance, so a reused pooled turret has to find the player again here.
-	target=GameObject.FindGameObjectWithTag("Player");fire=true;}
+	target=GameObject.FindGameObjectWithTag("Player");fire=true;genAnim.SetBool("dead",false);}
 void OnDespawned() {fire=true;}
 	
 //  Guided missiles code

@@ -20,9 +20,9 @@ public class GenairTargets : MonoBehaviour
 		GenairTargetScriptParent script = transform.parent.parent.GetComponent<GenairTargetScriptParent>();
 		pTrans=script.transform;
 			
-	hold.x=pTrans.rotation.x;
-	hold.y=pTrans.rotation.y;
-	hold.z=pTrans.rotation.z;	
+	hold.x=pTrans.eulerAngles.x;
+	hold.y=pTrans.eulerAngles.y;
+	hold.z=pTrans.eulerAngles.z;	
 	
 	transform.rotation = Quaternion.Euler(hold) * Quaternion.Euler(50, 0, 0);
 			

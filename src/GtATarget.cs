@@ -29,6 +29,7 @@ public class GtATarget : MonoBehaviour
 	public 	GameObject Gbomb;
 		
 	private int i;
+	private int window;
         
 
 	void Start ()
@@ -63,8 +64,9 @@ public class GtATarget : MonoBehaviour
 				{
 					// A new Delay starts on every step while enabled. The first one to finish
 					// clears the flag 3 s after enabling, which closes the lock window for all
-					// turrets.
-					StartCoroutine(Delay());
+					// turrets. Each Delay keeps the window it started in, and one left from an
+					// earlier window clears nothing.
+					StartCoroutine(Delay(window));
 			
 					redlock.SetActive(true);
 						if(Input.touchCount>0)
@@ -106,6 +108,9 @@ public class GtATarget : MonoBehaviour
 			// The effect is stopped on every step while disabled, and played again on spawn and
 			// despawn.
 			if(fire==false){firepop.Stop();}
+			// The red marker shows only while this turret's lock window is open.
+			if(Globals.guidedbombenable==false){window++;}
+			if(Globals.guidedbombenable==false || fire==false){redlock.SetActive(false);}
 			
     } // end of fixed update
     
@@ -152,10 +157,10 @@ void OnTriggerStay(Collider other){
 						
    }
     
-    IEnumerator Delay()
+    IEnumerator Delay(int started)
    {  
 	yield return new WaitForSeconds (3); //3
-	Globals.guidedbombenable=false;
+	if(started==window){Globals.guidedbombenable=false;}
    }
 
 }

@@ -36,13 +36,16 @@ public class HadesScript : MonoBehaviour {
 	}
 	
 	void Update () {
+		if (target == null) {
+			return;
+		}
 		// Aims at the player position shifted by aimoffset.
 		faceRotation = Quaternion.LookRotation(new Vector3((target.transform.position.x) - (aimoffset.x) - (transform.position.x), 
 		                                                   (target.transform.position.y - aimoffset.y) - (transform.position.y), 
 		                                                   (target.transform.position.z - aimoffset.z) - (transform.position.z)));
 		// Turns by at most turnspeed degrees per frame, so the turn rate depends on frame rate.
 		turnt = Quaternion.RotateTowards(transform.rotation, faceRotation, turnspeed);	
-		turnt.z = 0.0f;
+		turnt = Quaternion.Euler(turnt.eulerAngles.x, turnt.eulerAngles.y, 0.0f);
 		transform.rotation = turnt;
 	}
 

@@ -101,9 +101,9 @@ public class TyphoonContoller : MonoBehaviour {
 		gameObject.rigidbody.useGravity = true;
 		speed = Mathf.MoveTowards(speed, 0, 0.5f*Time.deltaTime);	
 		shotrotate = rigidbody.angularVelocity;
-		shotrotate.x += Mathf.MoveTowards(shotrotate.x, Random.Range(-5f, -1f), 0.5f);
-		shotrotate.y += Mathf.MoveTowards(shotrotate.y, Random.Range(-15f, 15f), 2.0f);
-		shotrotate.z += Mathf.MoveTowards(shotrotate.z, Random.Range(-30f, 30f), 5.0f);
+		shotrotate.x = Mathf.MoveTowards(shotrotate.x, Random.Range(-5f, -1f), 0.5f);
+		shotrotate.y = Mathf.MoveTowards(shotrotate.y, Random.Range(-15f, 15f), 2.0f);
+		shotrotate.z = Mathf.MoveTowards(shotrotate.z, Random.Range(-30f, 30f), 5.0f);
 		rigidbody.angularVelocity = shotrotate;
 	}
 	
@@ -128,9 +128,13 @@ public class TyphoonContoller : MonoBehaviour {
 				
 		rigidbody.angularVelocity = new Vector3(0f,0f,0f);
 		rigidbody.velocity = new Vector3(0f,0f,0f);		
-		// Unparent the pooled explosion so it isn't carried along when this object is reused.
+		// Unparent the pooled explosion and smoke trail so they aren't carried along when this
+		// object is reused.
 		if (bangs){ 
 			bangs.transform.parent = null;	
+		}
+		if (engSmoke){
+			engSmoke.transform.parent = null;
 		}
 		
 		transform.localScale = new Vector3(0.25f,0.25f,0.25f);	

@@ -17,6 +17,7 @@ public class Waterbomb : MonoBehaviour {
 		
 		rigidbody.velocity = transform.up*155;
 		collider.enabled = true;
+		StartCoroutine(go() );
 	
 	}
 	
@@ -28,8 +29,8 @@ public class Waterbomb : MonoBehaviour {
 	
 		
 	IEnumerator go(){
-		// The collider stays on for only 0.2 seconds after Start, so hits register only near the
-		// launch point.
+		// The collider stays on for only 0.2 seconds after Start or a spawn, so hits register only
+		// near the launch point.
 		yield return new WaitForSeconds(0.2f);
 		collider.enabled = false;
 	}

@@ -68,6 +68,9 @@ public class airTargetScript : MonoBehaviour {
 			}	
 		}		
 		}
+		if (!fire){
+			redlock.SetActive(false);
+		}
 	}
 	
 	void OnTriggerStay (Collider other){	

@@ -66,6 +66,9 @@ public class airTargetScriptParent : MonoBehaviour {
 			}	
 		}		
 		}
+		if (!fire){
+			redlock.SetActive(false);
+		}
 	}
 	
 	void OnTriggerStay (Collider other){	

@@ -12,9 +12,9 @@ public class airTgreen : MonoBehaviour {
 		// point.
 		airTargetScript airTargeter = transform.parent.parent.GetComponent<airTargetScript>();
 		pTrans = airTargeter.transform;
-		hold.x = pTrans.rotation.x;
-		hold.y = pTrans.rotation.y;
-		hold.z = pTrans.rotation.z;
+		hold.x = pTrans.eulerAngles.x;
+		hold.y = pTrans.eulerAngles.y;
+		hold.z = pTrans.eulerAngles.z;
 		// Tilted an extra 50 degrees about x.
 		transform.rotation = Quaternion.Euler(hold) * Quaternion.Euler(50,0,0);
 		pos = airTargeter.targetpos;

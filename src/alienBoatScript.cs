@@ -114,6 +114,7 @@ public class alienBoatScript : MonoBehaviour {
 		firing = gameObject.GetComponentInChildren<airTargetScript>();	
 		LRfire = true;
 		mesh.enabled = true;
+		capsone.enabled = true;
 		splashes.Play();
 		animselect = UnityEngine.Random.Range(1,3);
 		

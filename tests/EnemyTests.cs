@@ -18,6 +18,22 @@ public class EnemyTests
         Assert.Equal(1, Globals.hades);
         Game.NoErrors();
     }
+
+    [Fact]
+    public void AHadesTurnsStraightAtThePlayerAndHoldsStillOnceThePlayerIsGone()
+    {
+        Game.Boot();
+        Game.Load("Level07");
+        Transform hades = Game.Spawn("BadGuys", "AlienHades", new Vector3(20f, 20f, 30f));
+        Engine.Run(3f);
+        Assert.True((hades.forward - (-hades.position).normalized).magnitude < 0.01f);
+
+        Object.Destroy(GameObject.FindGameObjectWithTag("Player"));
+        Engine.Frame();
+        Game.Spawn("BadGuys", "AlienHades", new Vector3(-20f, 20f, 30f));
+        Engine.Run(0.1f);
+        Game.NoErrors();
+    }
 }
 
 public class EnemyRuleTests
@@ -37,7 +53,11 @@ public class EnemyRuleTests
         Transform boat = Game.Spawn("BadGuys", "AlienBoat", new Vector3(10f, 0f, 40f));
         Game.Hit(boat, "Amraam");
         Assert.False(boat.gameObject.activeSelf);
-        Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { Globals.cEngs, Globals.cEngsCNT, Globals.boat, Globals.boatCNT });
+        // The pool hands the same boat back, and it can be hit again.
+        Assert.Same(boat, Game.Spawn("BadGuys", "AlienBoat", new Vector3(10f, 0f, 40f)));
+        Game.Hit(boat, "Amraam");
+        Assert.False(boat.gameObject.activeSelf);
+        Assert.Equal(new[] { 1, 1, 2, 2 }, new[] { Globals.cEngs, Globals.cEngsCNT, Globals.boat, Globals.boatCNT });
         Game.NoErrors();
     }
 
@@ -75,10 +95,14 @@ public class EnemyRuleTests
         Assert.True(engines.bustEng.isPlaying);
         Assert.True(script.thisUn.GetBool("escortDead"));
         Assert.True(Globals.EndofLevelGuardianTwo);
+        Assert.Equal(1, Globals.Aprobe);
 
         Globals.gameflag1 = true;
         PathologicalGames.PoolManager.Pools["BadGuys"].Despawn(escort);
         escort = Game.Spawn("BadGuys", "SciFi_Ship_Escort-FBX", new Vector3(0f, 0f, 40f));
+        Assert.True(engines.engL.isPlaying && engines.engR.isPlaying);
+        Game.Hit(engines, "Amraam", 5);
+        Assert.Equal(2, Globals.Aprobe);
         Game.Hit(escort, "Amraam", 20);
         Assert.True(script.thisUn.GetBool("EscortDead2"));
         Assert.False(script.firing.fire);

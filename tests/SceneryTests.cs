@@ -33,16 +33,23 @@ public class SceneryTests
         Game.RunUntil(() => !jet.gameObject.activeSelf, 2.1f);
         Assert.True(jet.position.z < -190f);
 
-        var bomb = new GameObject("Waterbomb");
-        bomb.AddComponent<Rigidbody>().useGravity = false;
-        var splash = bomb.AddComponent<SphereCollider>();
-        bomb.AddComponent<Waterbomb>();
-        Engine.Frame();
-        Assert.Equal(155f, bomb.rigidbody.velocity.y);
-        Engine.Run(0.19f);
-        Assert.True(splash.enabled);
-        Engine.Run(0.02f);
-        Assert.False(splash.enabled);
+        // A pooled bomb splashes for 0.2 s in each life.
+        Transform bomb = Spawn<Waterbomb>("FireShots", Vector3.zero, b =>
+        {
+            b.gameObject.AddComponent<Rigidbody>().useGravity = false;
+            b.gameObject.AddComponent<SphereCollider>();
+        });
+        for (int life = 0; life < 2; life++)
+        {
+            Engine.Frame();
+            Assert.Equal(155f, bomb.rigidbody.velocity.y);
+            Engine.Run(0.17f);
+            Assert.True(bomb.collider.enabled);
+            Engine.Run(0.04f);
+            Assert.False(bomb.collider.enabled);
+            PoolManager.Pools["FireShots"].Despawn(bomb);
+            Game.Spawn("FireShots", "Waterbomb", Vector3.zero);
+        }
         Game.NoErrors();
     }
 

@@ -150,6 +150,7 @@ public class BossTests
     public void CityBlocksScrollAndCarryGunsOnlyAfterTheEscortsFirstPass()
     {
         Game.Boot();
+        Random.seed = 1;
         Game.Load("Level05");
         var city = Game.Find<CityMover>();
         Game.RunUntil(() => city.transform.position.y == -10f, 6.5f);
@@ -159,6 +160,20 @@ public class BossTests
         Globals.gameflag1 = true;
         Game.RunUntil(() => Game.Active("BigGun") > 0, 60f);
         Assert.Equal(0f, city.transform.position.y);
+
+        // Every launcher stands over one of the block's gunspots.
+        Transform[] spots = { city.gunspot1, city.gunspot2, city.gunspot3, city.gunspot4 };
+        for (int pass = 0; pass < 18; pass++)
+        {
+            Engine.Run(6f);
+            foreach (Transform gun in Engine.Objects<Transform>())
+            {
+                if (gun.name == "alienGLauncher(Clone)" && gun.parent == city.transform && gun.gameObject.activeSelf)
+                {
+                    Assert.Contains(spots, s => System.Math.Abs(s.position.x - gun.position.x) + System.Math.Abs(s.position.z - gun.position.z) < 0.01f);
+                }
+            }
+        }
         Game.NoErrors();
     }
 

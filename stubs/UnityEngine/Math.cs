@@ -108,6 +108,29 @@ namespace UnityEngine
 
         public static Quaternion Euler(Vector3 euler) => Euler(euler.x, euler.y, euler.z);
 
+        // The angles that Euler turns back into this rotation, each in 0 to 360.
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Quaternion q = Normalized();
+                double sinX = Math.Clamp(-2.0 * (q.y * q.z - q.w * q.x), -1.0, 1.0);
+                double ex = Math.Asin(sinX), ey, ez = 0.0;
+                if (Math.Abs(sinX) < 0.9999)
+                {
+                    ey = Math.Atan2(2.0 * (q.x * q.z + q.w * q.y), 1.0 - 2.0 * (q.x * q.x + q.y * q.y));
+                    ez = Math.Atan2(2.0 * (q.x * q.y + q.w * q.z), 1.0 - 2.0 * (q.x * q.x + q.z * q.z));
+                }
+                else
+                {
+                    ey = Math.Atan2(-2.0 * (q.x * q.z - q.w * q.y), 1.0 - 2.0 * (q.y * q.y + q.z * q.z));
+                }
+                return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
+            }
+        }
+
+        static float Degrees(double radians) => (float)((radians * 180.0 / Math.PI + 360.0) % 360.0);
+
         internal static Quaternion AngleAxis(float degrees, Vector3 axis)
         {
             double half = degrees * Math.PI / 360.0;
@@ -249,6 +272,12 @@ namespace UnityEngine
     public static class Random
     {
         internal static System.Random generator = new System.Random();
+
+        // Restarts the sequence, so the same seed gives the same rolls.
+        public static int seed
+        {
+            set => generator = new System.Random(value);
+        }
 
         // max excluded
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);

@@ -315,6 +315,8 @@ namespace UnityEngine
             set => localRotationValue = Quaternion.Euler(value);
         }
 
+        public Vector3 eulerAngles => rotation.eulerAngles;
+
         public Vector3 position
         {
             get => parentValue == null ? localPositionValue : parentValue.TransformPoint(localPositionValue);
