@@ -20,9 +20,7 @@ public class GenairTargets : MonoBehaviour
 		GenairTargetScriptParent script = transform.parent.parent.GetComponent<GenairTargetScriptParent>();
 		pTrans=script.transform;
 			
-	hold.x=pTrans.eulerAngles.x;
-	hold.y=pTrans.eulerAngles.y;
-	hold.z=pTrans.eulerAngles.z;	
+	hold=pTrans.eulerAngles;	
 	
 	transform.rotation = Quaternion.Euler(hold) * Quaternion.Euler(50, 0, 0);
 			

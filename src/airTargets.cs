@@ -16,9 +16,7 @@ public class airTargets : MonoBehaviour {
 		// The grandparent must carry airTargetScript, or this lookup fails every frame.
 		airTargetScript airTargeter = transform.parent.parent.GetComponent<airTargetScript>();
 		pTrans = airTargeter.transform;
-		hold.x = pTrans.eulerAngles.x;
-		hold.y = pTrans.eulerAngles.y;
-		hold.z = pTrans.eulerAngles.z;
+		hold = pTrans.eulerAngles;
 		// The extra 50 degrees about x tilts the marker.
 		transform.rotation = Quaternion.Euler(hold) * Quaternion.Euler(50,0,0);
 		pos = airTargeter.targetpos;

@@ -16,9 +16,7 @@ public class airTargetsP : MonoBehaviour {
 		// The grandparent must carry airTargetScriptParent, or this lookup fails every frame.
 		airTargetScriptParent airTargeter = transform.parent.parent.GetComponent<airTargetScriptParent>();
 		pTrans = airTargeter.transform;
-		hold.x = pTrans.eulerAngles.x;
-		hold.y = pTrans.eulerAngles.y;
-		hold.z = pTrans.eulerAngles.z;
+		hold = pTrans.eulerAngles;
 		// The extra 50 degrees about x tilts the marker.
 		transform.rotation = Quaternion.Euler(hold) * Quaternion.Euler(50,0,0);
 		pos = airTargeter.targetpos;

@@ -12,9 +12,7 @@ public class airTgreen : MonoBehaviour {
 		// point.
 		airTargetScript airTargeter = transform.parent.parent.GetComponent<airTargetScript>();
 		pTrans = airTargeter.transform;
-		hold.x = pTrans.eulerAngles.x;
-		hold.y = pTrans.eulerAngles.y;
-		hold.z = pTrans.eulerAngles.z;
+		hold = pTrans.eulerAngles;
 		// Tilted an extra 50 degrees about x.
 		transform.rotation = Quaternion.Euler(hold) * Quaternion.Euler(50,0,0);
 		pos = airTargeter.targetpos;
