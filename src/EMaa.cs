@@ -1,8 +1,11 @@
-using UnityEngine; using System.Collections; public class EMaa : MonoBehaviour { 
-	/// <summary>
-	/// Homing missile from the FireShots pool that locks onto the nearest Friendly object, or the
-	/// nearest Player when no Friendly exists.
-	/// </summary>
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Homing missile from the FireShots pool that locks onto the nearest Friendly object, or the
+/// nearest Player when no Friendly exists.
+/// </summary>
+public class EMaa : MonoBehaviour {
 	public float speed;
 	public ParticleSystem boltpop;
 	private Vector3 popPos;

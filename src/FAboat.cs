@@ -1,4 +1,8 @@
-using UnityEngine; using System.Collections; using PathologicalGames; public class FAboat : MonoBehaviour { 
+using UnityEngine;
+using System.Collections;
+using PathologicalGames;
+
+public class FAboat : MonoBehaviour {
 	public Transform player;
 	public Rigidbody playerRB;
 	private Vector3 position;

@@ -1,4 +1,8 @@
-using UnityEngine; using System.Collections; using PathologicalGames; public class FAplane : MonoBehaviour { 
+using UnityEngine;
+using System.Collections;
+using PathologicalGames;
+
+public class FAplane : MonoBehaviour {
 	public Transform player;
 	public Rigidbody playerRB;
 	private Vector3 position;
