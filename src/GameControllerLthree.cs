@@ -223,11 +223,11 @@ public class GameControllerLthree : MonoBehaviour {
 					//set up end of level struggle
 					while(Globals.EndofLevelGuardian){
 						SpawnTyphoons ();
-						yield return new  WaitForSeconds(3.1415927f);
+						yield return new  WaitForSeconds(Mathf.PI);
 						SpawnTyphoons ();
-						yield return new  WaitForSeconds(3.1415927f);
+						yield return new  WaitForSeconds(Mathf.PI);
 						SpawnGlobs ();
-						yield return new  WaitForSeconds(3.1415927f);
+						yield return new  WaitForSeconds(Mathf.PI);
 					}
 					
 					waveNumber = 10;

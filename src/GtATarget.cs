@@ -143,7 +143,7 @@ void OnTriggerStay(Collider other){
    {  
 //	delay for missile to approach
 	
-		yield return new WaitForSeconds (2);//2
+		yield return new WaitForSeconds (2);
 
 
 	greenlock.SetActive(false);
@@ -159,7 +159,7 @@ void OnTriggerStay(Collider other){
     
     IEnumerator Delay(int started)
    {  
-	yield return new WaitForSeconds (3); //3
+	yield return new WaitForSeconds (3);
 	if(started==window){Globals.guidedbombenable=false;}
    }
 

@@ -28,7 +28,7 @@ public class GtATargetcopy : MonoBehaviour
 			shotdir.x=Mathf.Atan((target.position.y-transform.position.y)/(target.position.z-transform.position.z))*57.3f;
 			// The extra 180 turns the yaw so the turret faces back toward the target along
 			// negative z.
-			shotdir.y=(Mathf.Atan((target.position.x-transform.position.x)/(target.position.z-transform.position.z))*57.3f)+180;;
+			shotdir.y=(Mathf.Atan((target.position.x-transform.position.x)/(target.position.z-transform.position.z))*57.3f)+180;
 			shotdir.z=Mathf.Atan((target.position.x-transform.position.x)/(target.position.z-transform.position.z))*57.3f;
                         
 			transform.rotation = Quaternion.Euler(shotdir.x,shotdir.y,0);

@@ -254,6 +254,8 @@ namespace UnityEngine
     {
         public const float Infinity = float.PositiveInfinity;
 
+        public const float PI = (float)Math.PI;
+
         public static float Sin(float f) => (float)Math.Sin(f);
 
         public static float Atan(float f) => (float)Math.Atan(f);
