@@ -81,10 +81,10 @@ public class AdManagerScript : MonoBehaviour
 				failed = false;
 				watched = false;
 				skipped = false;
-				ShowOptions options1 = new ShowOptions ();
-				options1.resultCallback = this.AdCallbackHandler;
+				ShowOptions options = new ShowOptions ();
+				options.resultCallback = this.AdCallbackHandler;
 				if (Advertisement.isReady ()) {
-						Advertisement.Show (null, options1);
+						Advertisement.Show (null, options);
 				} else {
 						failed = true;
 				}
@@ -99,10 +99,10 @@ public class AdManagerScript : MonoBehaviour
 				failed = false;
 				watched = false;
 				skipped = false;
-				ShowOptions options1 = new ShowOptions ();
-				options1.resultCallback = this.AdCallbackHandler;
+				ShowOptions options = new ShowOptions ();
+				options.resultCallback = this.AdCallbackHandler;
 				if (Advertisement.isReady ("rewardedVideo")) {
-						Advertisement.Show ("rewardedVideo", options1);
+						Advertisement.Show ("rewardedVideo", options);
 				} else {
 						failed = true;
 				}

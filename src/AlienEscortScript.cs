@@ -3,8 +3,8 @@ using PathologicalGames;
 
 public class AlienEscortScript : MonoBehaviour
 {
-		private Transform BC1;
-		private Transform DB1;
+		private Transform canonLaser;
+		private Transform dishBase;
 		public GameObject bombparent;
 		public Animator thisUn;
 		public Transform gunspawn;
@@ -70,22 +70,22 @@ public class AlienEscortScript : MonoBehaviour
 
 				// Turrets are only fitted on the first pass.
 				if (Globals.gameflag1 == false) {
-						BC1 = PoolManager.Pools ["BadGuys"].Spawn ("CanonLaser", transform.position, transform.rotation);
-						BC1.transform.parent = transform;
-						BC1.transform.localPosition = new Vector3 (0f, 10f, -7f);
-						DB1 = PoolManager.Pools ["BadGuys"].Spawn ("dishBase", transform.position, transform.rotation);
-						DB1.transform.parent = transform;
-						DB1.transform.localPosition = new Vector3 (3f, 5f, -20f);
+						canonLaser = PoolManager.Pools ["BadGuys"].Spawn ("CanonLaser", transform.position, transform.rotation);
+						canonLaser.transform.parent = transform;
+						canonLaser.transform.localPosition = new Vector3 (0f, 10f, -7f);
+						dishBase = PoolManager.Pools ["BadGuys"].Spawn ("dishBase", transform.position, transform.rotation);
+						dishBase.transform.parent = transform;
+						dishBase.transform.localPosition = new Vector3 (3f, 5f, -20f);
 			
 				}
 		}
 
 		void spawnWeaponsTwo ()
 		{
-				BC1 = PoolManager.Pools ["BadGuys"].Spawn ("CanonLaser", transform.position, transform.rotation);
-				BC1.transform.parent = transform;
-				BC1.transform.localPosition = new Vector3 (0f, 10f, -7f);
-				BC1.transform.localScale = new Vector3 (1f, 1f, 1f);
+				canonLaser = PoolManager.Pools ["BadGuys"].Spawn ("CanonLaser", transform.position, transform.rotation);
+				canonLaser.transform.parent = transform;
+				canonLaser.transform.localPosition = new Vector3 (0f, 10f, -7f);
+				canonLaser.transform.localScale = new Vector3 (1f, 1f, 1f);
 		}
 
 		/// <summary>
@@ -94,8 +94,8 @@ public class AlienEscortScript : MonoBehaviour
 		/// </summary>
 		void OnDespawned ()
 		{
-				PoolManager.Pools ["BadGuys"].Despawn (BC1);
-				PoolManager.Pools ["BadGuys"].Despawn (DB1);
+				PoolManager.Pools ["BadGuys"].Despawn (canonLaser);
+				PoolManager.Pools ["BadGuys"].Despawn (dishBase);
 				thisUn.SetBool ("escortDead", false);
 				thisUn.SetBool ("EscortDead2", false);
 				enginFX.Stop ();

@@ -14,7 +14,7 @@ public class CityMover : MonoBehaviour
 		private int cnt;
 		private int nextship;
 		private Transform gunspot;
-		private Transform gunspot22;
+		private Transform bigGunspot;
 
 
 
@@ -70,19 +70,19 @@ public class CityMover : MonoBehaviour
 						rand = Random.Range (1, 4);
 						if (rand == 1) {
 								gunspot = gunspot2;
-								gunspot22 = gunspot1;
+								bigGunspot = gunspot1;
 						}
 						if (rand == 2) {
 								gunspot = gunspot3;
-								gunspot22 = gunspot4;
+								bigGunspot = gunspot4;
 						}
 						if (rand == 3) {
 								gunspot = gunspot4;
-								gunspot22 = gunspot3;
+								bigGunspot = gunspot3;
 						}
 						if (rand == 4) {
 								gunspot = gunspot1;
-								gunspot22 = gunspot2;
+								bigGunspot = gunspot2;
 						}
 			
 						// A second roll picks the block's facing and which turret pattern is
@@ -100,7 +100,7 @@ public class CityMover : MonoBehaviour
 										Transform gun = PoolManager.Pools ["BadGuys"].Spawn ("alienGLauncher", gunspot.position, gunspot.rotation);
 										gun.parent = transform;
 						
-										gun = PoolManager.Pools ["BadGuys"].Spawn ("BigGun", new Vector3 (gunspot22.position.x, gunspot22.position.y + 3, gunspot22.position.z), gunspot22.rotation);
+										gun = PoolManager.Pools ["BadGuys"].Spawn ("BigGun", new Vector3 (bigGunspot.position.x, bigGunspot.position.y + 3, bigGunspot.position.z), bigGunspot.rotation);
 										gun.parent = transform;
 					
 								}
@@ -114,7 +114,7 @@ public class CityMover : MonoBehaviour
 										Transform gun = PoolManager.Pools ["BadGuys"].Spawn ("alienGLauncher", new Vector3 (gunspot.position.x, gunspot.position.y + 3, gunspot.position.z), gunspot.rotation);
 										gun.parent = transform;
 						
-										gun = PoolManager.Pools ["BadGuys"].Spawn ("BigGun", new Vector3 (gunspot22.position.x, gunspot22.position.y + 3, gunspot22.position.z), gunspot22.rotation);
+										gun = PoolManager.Pools ["BadGuys"].Spawn ("BigGun", new Vector3 (bigGunspot.position.x, bigGunspot.position.y + 3, bigGunspot.position.z), bigGunspot.rotation);
 										gun.parent = transform;
 					
 								}
@@ -127,7 +127,7 @@ public class CityMover : MonoBehaviour
 					
 										Transform gun = PoolManager.Pools ["BadGuys"].Spawn ("CanonLaser", new Vector3 (gunspot.position.x, gunspot.position.y + 3, gunspot.position.z), gunspot.rotation);
 										gun.parent = transform;
-										gun = PoolManager.Pools ["BadGuys"].Spawn ("BigGun", new Vector3 (gunspot22.position.x, gunspot22.position.y + 3, gunspot22.position.z), gunspot22.rotation);
+										gun = PoolManager.Pools ["BadGuys"].Spawn ("BigGun", new Vector3 (bigGunspot.position.x, bigGunspot.position.y + 3, bigGunspot.position.z), bigGunspot.rotation);
 										gun.parent = transform;
 								}
 			
@@ -144,7 +144,7 @@ public class CityMover : MonoBehaviour
 										Transform gun = PoolManager.Pools ["BadGuys"].Spawn ("alienGLauncher", gunspot.position, gunspot.rotation);
 										gun.parent = transform;
 						
-										gun = PoolManager.Pools ["BadGuys"].Spawn ("BigGun", new Vector3 (gunspot22.position.x, gunspot22.position.y + 3, gunspot22.position.z), gunspot22.rotation);
+										gun = PoolManager.Pools ["BadGuys"].Spawn ("BigGun", new Vector3 (bigGunspot.position.x, bigGunspot.position.y + 3, bigGunspot.position.z), bigGunspot.rotation);
 										gun.parent = transform;
 								}
 							

@@ -16,7 +16,7 @@ public class GlobeMContoller : MonoBehaviour
     public      bool    useGravity;
     public      int     health;
     public      float   speed;
-    private     Quaternion   Bshot;
+    private     Quaternion   startRotation;
     private     Vector3      popP;
 	private     Vector3    engSmokePos;
 	public 		ParticleSystem globeMbigpop;
@@ -34,7 +34,7 @@ public class GlobeMContoller : MonoBehaviour
 		speed=-30;
 	   
 		// The starting rotation is kept for the wreck effect spawned when it goes down.
-		Bshot = rigidbody.transform.rotation;// assign aux var
+		startRotation = rigidbody.transform.rotation;
 		rigidbody.velocity = transform.forward * speed; 
     }
 
@@ -74,7 +74,7 @@ public class GlobeMContoller : MonoBehaviour
             // After the plane is down, weapon fire can no longer bring health to 0. Only ram or
             // Amraam hits re-enter this block and spawn effects again.
             health = 100000;    //make sure health is depletable		
-            PoolManager.Pools["GoodGuys"].Spawn(globeMbigpop,popP,Bshot);
+            PoolManager.Pools["GoodGuys"].Spawn(globeMbigpop,popP,startRotation);
             gameObject.rigidbody.useGravity = true;
             rigidbody.angularVelocity = new Vector3(0, 0, Random.Range(-1.0f,1.0f));
 			smokey =PoolManager.Pools["FireShots"].Spawn(bigsmoke, new Vector3(transform.position.x, transform.position.y, transform.position.z-4), transform.rotation);

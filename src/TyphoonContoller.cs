@@ -21,7 +21,7 @@ public class TyphoonContoller : MonoBehaviour {
 	public BoxCollider box;
 	
 	//explosion variables
-	private Quaternion Bshot;
+	private Quaternion startRotation;
 	private Vector3 popP;
 	private Transform smokepos;
 	public ParticleSystem globeMbigpop;
@@ -46,7 +46,7 @@ public class TyphoonContoller : MonoBehaviour {
 		rigidbody.velocity = transform.forward * speed;		
 		smoke = false;
 	
-		Bshot = rigidbody.transform.rotation;
+		startRotation = rigidbody.transform.rotation;
 		
 				
 	}
@@ -85,7 +85,7 @@ public class TyphoonContoller : MonoBehaviour {
 			// during the tumble. The score flag keeps the kill from being counted twice if a later
 			// hit sets health to 0 again.
 			health = 100000;
-			PoolManager.Pools["FireShots"].Spawn(globeMbigpop, popP, Bshot);
+			PoolManager.Pools["FireShots"].Spawn(globeMbigpop, popP, startRotation);
 			if(score){Globals.typhoon++; score = false; }
 			shotTumble();
 		}

@@ -148,9 +148,9 @@ public class alienBoatScript : MonoBehaviour {
 		if (Time.time > nextFire && health > 0f){		
 			if(LRfire)
 			{
-				Transform PlayerShots = PoolManager.Pools["FireShots"].Spawn(BoltM, shotspawn1.position , shotspawn1.rotation);
+				Transform bolt = PoolManager.Pools["FireShots"].Spawn(BoltM, shotspawn1.position , shotspawn1.rotation);
 				// Each bolt returns to the pool 2 seconds after it spawns.
-				PoolManager.Pools["FireShots"].Despawn(PlayerShots, 2.0f);
+				PoolManager.Pools["FireShots"].Despawn(bolt, 2.0f);
 				shotpop1.Play();
 				nextFire = Time.time + fireRate;
 			}
@@ -158,8 +158,8 @@ public class alienBoatScript : MonoBehaviour {
 			if(!LRfire)
 			{
 							
-				Transform PlayerShots = PoolManager.Pools["FireShots"].Spawn(BoltM, shotspawn2.position , shotspawn2.rotation);
-				PoolManager.Pools["FireShots"].Despawn(PlayerShots, 2.0f);
+				Transform bolt = PoolManager.Pools["FireShots"].Spawn(BoltM, shotspawn2.position , shotspawn2.rotation);
+				PoolManager.Pools["FireShots"].Despawn(bolt, 2.0f);
 				shotpop2.Play();
 				nextFire = Time.time + fireRate;
 			}

@@ -27,7 +27,7 @@ public class alienCEngineScript : MonoBehaviour {
 	
 	
 	//explosion variables
-	private Quaternion Bshot;
+	private Quaternion startRotation;
 	private Vector3 popP;
 	private Transform smokepos;
 	public ParticleSystem globeMbigpop;
@@ -73,7 +73,7 @@ public class alienCEngineScript : MonoBehaviour {
 		
 		speed = -40f;
 		
-		Bshot = rigidbody.transform.rotation;
+		startRotation = rigidbody.transform.rotation;
 		
 		LRfire = true;
 		
@@ -138,7 +138,7 @@ public class alienCEngineScript : MonoBehaviour {
 		// rerun this block.
 		if(health == 0){
 			dead = true;
-			ParticleSystem PlayerShots2 = PoolManager.Pools["FireShots"].Spawn(globeMbigpop, popP, Bshot);
+			PoolManager.Pools["FireShots"].Spawn(globeMbigpop, popP, startRotation);
 			if(score){Globals.cEngs++;score = false;}
 			PoolManager.Pools["BadGuys"].Despawn(transform);
 			rigidbody.rotation = Quaternion.Euler (0, 180, 0);
@@ -200,8 +200,8 @@ public class alienCEngineScript : MonoBehaviour {
 			
 			if(LRfire)
 			{
-				Transform PlayerShots = PoolManager.Pools["FireShots"].Spawn(BoltM, shotspawn1.position , shotspawn1.rotation);
-				PoolManager.Pools["FireShots"].Despawn(PlayerShots, 2.0f);
+				Transform bolt = PoolManager.Pools["FireShots"].Spawn(BoltM, shotspawn1.position , shotspawn1.rotation);
+				PoolManager.Pools["FireShots"].Despawn(bolt, 2.0f);
 				shotpop1.Play();
 				nextFire = Time.time + fireRate;
 			}
@@ -209,8 +209,8 @@ public class alienCEngineScript : MonoBehaviour {
 			if(!LRfire)
 			{
 							
-				Transform PlayerShots = PoolManager.Pools["FireShots"].Spawn(BoltM, shotspawn2.position , shotspawn2.rotation);
-				PoolManager.Pools["FireShots"].Despawn(PlayerShots, 2.0f);
+				Transform bolt = PoolManager.Pools["FireShots"].Spawn(BoltM, shotspawn2.position , shotspawn2.rotation);
+				PoolManager.Pools["FireShots"].Despawn(bolt, 2.0f);
 				shotpop2.Play();
 				nextFire = Time.time + fireRate;
 			}

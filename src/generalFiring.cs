@@ -42,8 +42,8 @@ public class generalFiring : MonoBehaviour {
             // and is parented so it moves with the ship.
             PoolManager.Pools["FireShots"].Spawn("EnemyBolt",gunspawn.position, transform.rotation); 
 
-            Transform mt=PoolManager.Pools["FireShots"].Spawn("EnemyMuzzleFlash1", gunspawn.position,gunspawn.rotation); 
-            mt.parent = transform;
+            Transform flash=PoolManager.Pools["FireShots"].Spawn("EnemyMuzzleFlash1", gunspawn.position,gunspawn.rotation); 
+            flash.parent = transform;
         }
     }
     void fireTwo() {
@@ -53,8 +53,8 @@ public class generalFiring : MonoBehaviour {
             PoolManager.Pools["FireShots"].Spawn("EnemyBolt",gunspawnTwo.position, transform.rotation); 
 
 
-            Transform mta = PoolManager.Pools["FireShots"].Spawn("EnemyMuzzleFlash1", gunspawnTwo.position, gunspawnTwo.rotation); 
-            mta.parent = transform;
+            Transform flash = PoolManager.Pools["FireShots"].Spawn("EnemyMuzzleFlash1", gunspawnTwo.position, gunspawnTwo.rotation); 
+            flash.parent = transform;
         }
     }
 }
