@@ -139,7 +139,7 @@ public class AlienEscortScript : MonoBehaviour
 				// unkillable.
 				if (health <= 0 && !flag1) {
 						smoke.Play ();
-						ParticleSystem pop = PoolManager.Pools ["FireShots"].Spawn (kaboom, other.transform.position, other.transform.rotation) as ParticleSystem;
+						ParticleSystem pop = PoolManager.Pools ["FireShots"].Spawn (kaboom, other.transform.position, other.transform.rotation);
 						pop.transform.parent = transform;
 						thisUn.SetBool ("EscortDead2", true);
 						firing.fire = false;

@@ -58,8 +58,7 @@ public class EMaa : MonoBehaviour {
      }
     void OnSpawned(){
 		whoosh.Play();
-		Mtrail = PathologicalGames.PoolManager.Pools["FireShots"].Spawn(trail,
-            new Vector3(transform.position.x, transform.position.y, transform.position.z),transform.rotation);
+		Mtrail = PathologicalGames.PoolManager.Pools["FireShots"].Spawn(trail, transform.position, transform.rotation);
 		// Parenting keeps the trail on the missile; OnDespawned stops it and unparents it.
 		Mtrail.transform.parent = transform;
        	rigidbody.velocity = transform.forward*speed;

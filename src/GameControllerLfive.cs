@@ -122,10 +122,7 @@ public class GameControllerLfive : MonoBehaviour
 				{
 					mTut.text = "الأحمر : نحن نقترب من قاعدة الغريبة . اذا كنا نستطيع العثور على الطراد و إجبارهم على التخلي عن السفينة ، وأنا قد تكون قادرة على السيطرة وتحطم عليه في القاعدة.";
 				}
-				// This loop body runs exactly once.
-				for(int i = 0; i < 1; i++){
-					moveTut.SetBool ("IsOpen", true);
-				}
+				moveTut.SetBool ("IsOpen", true);
                 waveNumber = 1;
 				yield return new WaitForSeconds(startWait);
             }
@@ -163,9 +160,7 @@ public class GameControllerLfive : MonoBehaviour
 				{
 					mTut.text = "الآس : لقطة لطيفة ، الأحمر ! وهذا ما أخذت عناية من قاعدة الغريبة . الأحمر : ه لم تنته بعد ، أن الهروب سفينة تابعة لل عامة الغريبة . اذا كنا نستطيع اخراجه يمكننا أن وقف هذا الغزو في مساراتها . الحصول بعده .";
 				}
-				for(int i = 0; i < 1; i++){
-					moveTut.SetBool ("IsOpen", true);
-				}
+				moveTut.SetBool ("IsOpen", true);
 				waveNumber = 10.5f;
 				
 				
@@ -320,10 +315,7 @@ public class GameControllerLfive : MonoBehaviour
 		
 		spawnValue.z = -20;
 		spawnValue.y = -30;
-		// Vector3 is a struct, so temp is a copy of the position.
-		Vector3 temp =  spawnValue;
-		
-		Transform meshObject = PoolManager.Pools["BadGuys"].Spawn( "jet" , temp , spawnRotation);
+		Transform meshObject = PoolManager.Pools["BadGuys"].Spawn( "jet" , spawnValue , spawnRotation);
 		PoolManager.Pools["BadGuys"].Despawn(meshObject, 10);
 		
 		
@@ -363,27 +355,27 @@ public class GameControllerLfive : MonoBehaviour
 	
 	void portalOne() {  
 		
-		Transform meshObject = PoolManager.Pools["FireShots"].Spawn("Scifi portal",new Vector3(0,0,45), spawnRotation);
+		PoolManager.Pools["FireShots"].Spawn("Scifi portal",new Vector3(0,0,45), spawnRotation);
 		
 		
 	}
 	
 	void AlienAirTank() {  
 		
-		Transform meshObject = PoolManager.Pools["BadGuys"].Spawn("AlienAirTank",new Vector3(0,0,70) , spawnRotation);
+		PoolManager.Pools["BadGuys"].Spawn("AlienAirTank",new Vector3(0,0,70) , spawnRotation);
 		
 		
 	}
 	void AlienEscort() {  
 		
-		Transform meshObject = PoolManager.Pools["BadGuys"].Spawn("SciFi_Ship_Escort-FBX",new Vector3(0,0,-30) , spawnRotation);
+		PoolManager.Pools["BadGuys"].Spawn("SciFi_Ship_Escort-FBX",new Vector3(0,0,-30) , spawnRotation);
 		
 		
 	}
 	
 	void AlienCruiser() {  
 		
-		Transform meshObject = PoolManager.Pools["BadGuys"].Spawn("Scifi_Ship_Cruiser-FBX",new Vector3(0,0,1000) , spawnRotation);
+		PoolManager.Pools["BadGuys"].Spawn("Scifi_Ship_Cruiser-FBX",new Vector3(0,0,1000) , spawnRotation);
 		
 		
 	}

@@ -296,7 +296,7 @@ public class GameControllerLseven : MonoBehaviour
 	void SpawnAlienBoat()
 	{
 		Vector3 spawnPosition = new Vector3 (0, 0, -5);
-		Transform track = PoolManager.Pools["BadGuys"].Spawn("AlienBoat", spawnPosition, Quaternion.identity);
+		PoolManager.Pools["BadGuys"].Spawn("AlienBoat", spawnPosition, Quaternion.identity);
 	}
 	
 	/// <summary>
@@ -368,6 +368,6 @@ public class GameControllerLseven : MonoBehaviour
 	
 	void SpawnChaseSeq()
 	{
-		Transform track = PoolManager.Pools["BadGuys"].Spawn("ChasedRedPlayer", new Vector3(0, 0, 200) ,transform.rotation);
+		PoolManager.Pools["BadGuys"].Spawn("ChasedRedPlayer", new Vector3(0, 0, 200) ,transform.rotation);
 	}
 }

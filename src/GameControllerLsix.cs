@@ -166,7 +166,7 @@ public class GameControllerLsix : MonoBehaviour
                 yield return new WaitForSeconds(3f);
             }
 			// True when the dialogue panel is closed.
-			if (!moveTut.GetBool("IsOpen") == true) {
+			if (!moveTut.GetBool("IsOpen")) {
 
                 // Runs on every pass while waveNumber stays 1, setting the same flags each time.
                 // start switches terrain from the opening pieces to the level sequence.
@@ -191,7 +191,6 @@ public class GameControllerLsix : MonoBehaviour
 
 	void Update ()
 	{
-        bool hg=true;
         if (Globals.gameoverflag)
         {
             // Set on every frame while the game-over flag stays true.
@@ -260,9 +259,7 @@ public class GameControllerLsix : MonoBehaviour
                 terra = PoolManager.Pools["GoodGuys"].Spawn("TerrainWorm2",new Vector3 (-45f, -12f, 179f), Quaternion.identity);
                 cnt = cnt + 1;
             }
-            // == binds tighter than &&, so this reads start == hg; hg is always true here, so it
-            // matches the plain start test.
-            if ((terra1.position.z <= -218) && (cnt < 18) && (start) == hg)
+            if ((terra1.position.z <= -218) && (cnt < 18) && (start))
             {
                 terra1 = PoolManager.Pools["GoodGuys"].Spawn("TerrainFlatPlain",new Vector3 (-45f, -12f, 179f), Quaternion.identity);
                 cnt = cnt + 1;
@@ -275,7 +272,7 @@ public class GameControllerLsix : MonoBehaviour
                 terra = PoolManager.Pools[ "GoodGuys"].Spawn("TerrainWorm1",new Vector3 (-45f, -12f, 179f), Quaternion.identity);
                 cnt = cnt + 1;
             }
-            if ((terra1.position.z <= -218) && (cnt < 20) && (start) == hg)
+            if ((terra1.position.z <= -218) && (cnt < 20) && (start))
             {
                 terra1 = PoolManager.Pools[ "GoodGuys"].Spawn("TerrainFlatPlain",new Vector3 (-45f, -12f, 179f), Quaternion.identity);
                 cnt = cnt + 1;
@@ -286,7 +283,7 @@ public class GameControllerLsix : MonoBehaviour
                 terra = PoolManager.Pools[ "GoodGuys"].Spawn("TerrainPotal1",new Vector3 (-45f, -12f, 179f), Quaternion.identity);
                 cnt = cnt + 1;
 			}
-            if ((terra1.position.z <= -218) && (cnt < 22) && (start) == hg)
+            if ((terra1.position.z <= -218) && (cnt < 22) && (start))
             {
                 terra1 = PoolManager.Pools[ "GoodGuys"].Spawn("TerrainFlatPlain",new Vector3 (-45f, -12f, 179f), Quaternion.identity);
                 cnt = cnt + 1;

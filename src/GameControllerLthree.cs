@@ -253,7 +253,7 @@ public class GameControllerLthree : MonoBehaviour {
 		spawnValue.y = 0;
 		// Integer Random.Range excludes the max, so x is -4..3.
 		spawnValue.x = Random.Range(-4, 4);
-		Transform jetty = PoolManager.Pools["BadGuys"].Spawn ("AlienScout", spawnValue, spawnRotation);
+		PoolManager.Pools["BadGuys"].Spawn ("AlienScout", spawnValue, spawnRotation);
 	}
 	
 	void SpawnAlienJets(){
@@ -262,8 +262,7 @@ public class GameControllerLthree : MonoBehaviour {
 		spawnRotation.y = 0;
 		spawnValue.z = -20;
 		spawnValue.y = -30;
-		Vector3 spawnPositiontwo = new Vector3 (spawnValue.x, spawnValue.y, spawnValue.z);
-		Transform alienJets =  PoolManager.Pools["BadGuys"].Spawn("jet", spawnPositiontwo, spawnRotation);
+		Transform alienJets =  PoolManager.Pools["BadGuys"].Spawn("jet", spawnValue, spawnRotation);
 		PoolManager.Pools["BadGuys"].Despawn(alienJets.transform, 10f);
 		}
 	
@@ -321,8 +320,7 @@ public class GameControllerLthree : MonoBehaviour {
 		}
 		iss = !iss;
 		spawnRotation.y = 0;	
-		Vector3 spawnPositiontwo = new Vector3(spawnValue.x, spawnValue.y, spawnValue.z);
-		Transform globe =  PoolManager.Pools["GoodGuys"].Spawn("Globemaster", spawnPositiontwo, spawnRotation);
+		Transform globe =  PoolManager.Pools["GoodGuys"].Spawn("Globemaster", spawnValue, spawnRotation);
 		PoolManager.Pools["GoodGuys"].Despawn(globe.transform, 5f);
 	}
 	

@@ -2,10 +2,7 @@ using UnityEngine;
 
 public class GenairTargets : MonoBehaviour
 {
-	private Vector3 pos;
-	private Vector3 hold;
 	public	GameObject gamob;
-	private Transform pTrans;
 
 	
 	void LateUpdate () 
@@ -18,17 +15,11 @@ public class GenairTargets : MonoBehaviour
 		}
 		// The turret script must sit on the grandparent. It is looked up every frame.
 		GenairTargetScriptParent script = transform.parent.parent.GetComponent<GenairTargetScriptParent>();
-		pTrans=script.transform;
 			
-	hold=pTrans.eulerAngles;	
 	
-	transform.rotation = Quaternion.Euler(hold) * Quaternion.Euler(50, 0, 0);
+		transform.rotation = Quaternion.Euler(script.transform.eulerAngles) * Quaternion.Euler(50, 0, 0);
 			
-	pos=script.targetpos;
-	hold.x=pos.x;
-	hold.y=pos.y;
-	hold.z=pos.z;
-	transform.position = new Vector3(hold.x, hold.y, hold.z);
+		transform.position = script.targetpos;
 		
 	}
 

@@ -45,7 +45,7 @@ public class GlobeEngShot : MonoBehaviour
 		shot=false;
 		contP = transform.position;
 		// Each reuse from the pool gets a new contrail attached to it.
-		contrail =PoolManager.Pools["FireShots"].Spawn(trail,new Vector3(contP.x,contP.y,contP.z),transform.rotation);
+		contrail =PoolManager.Pools["FireShots"].Spawn(trail,contP,transform.rotation);
 		contrail.transform.parent = transform;
 	}
 	void OnDespawned()

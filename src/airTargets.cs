@@ -1,10 +1,7 @@
 using UnityEngine;
 
 public class airTargets : MonoBehaviour {
-	private Vector3 pos;
-	private Vector3 hold;
 	public GameObject gamob;
-	private Transform pTrans;
 	
 	// Update is called once per frame
 	void LateUpdate () {
@@ -15,15 +12,9 @@ public class airTargets : MonoBehaviour {
 		
 		// The grandparent must carry airTargetScript, or this lookup fails every frame.
 		airTargetScript airTargeter = transform.parent.parent.GetComponent<airTargetScript>();
-		pTrans = airTargeter.transform;
-		hold = pTrans.eulerAngles;
 		// The extra 50 degrees about x tilts the marker.
-		transform.rotation = Quaternion.Euler(hold) * Quaternion.Euler(50,0,0);
-		pos = airTargeter.targetpos;
-		hold.x = pos.x;
-		hold.y = pos.y;
-		hold.z = pos.z;
-		transform.position = new Vector3(hold.x,hold.y,hold.z);
+		transform.rotation = Quaternion.Euler(airTargeter.transform.eulerAngles) * Quaternion.Euler(50,0,0);
+		transform.position = airTargeter.targetpos;
 		
 	}
 }

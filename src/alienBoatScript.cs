@@ -92,7 +92,7 @@ public class alienBoatScript : MonoBehaviour {
 		// rerun this block.
 		if(health == 0){
 			dead = true;
-			ParticleSystem PlayerShots2 = PoolManager.Pools["FireShots"].Spawn(globeMbigpop, popP, Quaternion.Euler(-90,0,0));
+			PoolManager.Pools["FireShots"].Spawn(globeMbigpop, popP, Quaternion.Euler(-90,0,0));
 			splashes.Stop();
 			if(score){Globals.boat++;score = false;}
 			rigidbody.rotation = Quaternion.Euler (0, 0, 0);

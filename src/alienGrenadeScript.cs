@@ -72,10 +72,10 @@ public class alienGrenadeScript : MonoBehaviour {
 
             // One fireball per 90-degree quadrant. The integer Range excludes its upper bound, so
             // the first yaw is 5 to 84.
-            Transform fire = PoolManager.Pools["FireShots"].Spawn("Fireball", transform.position,Quaternion.Euler(0f,Random.Range(5,85),0f));
-            Transform fire2 = PoolManager.Pools["FireShots"].Spawn("Fireball", transform.position,Quaternion.Euler(0f,Random.Range(95,175),0f));
-            Transform fire3 = PoolManager.Pools["FireShots"].Spawn("Fireball", transform.position,Quaternion.Euler(0f,Random.Range(185,265),0f));
-            Transform fire4 = PoolManager.Pools["FireShots"].Spawn("Fireball", transform.position,Quaternion.Euler(0f,Random.Range(275,355),0f));
+            PoolManager.Pools["FireShots"].Spawn("Fireball", transform.position,Quaternion.Euler(0f,Random.Range(5,85),0f));
+            PoolManager.Pools["FireShots"].Spawn("Fireball", transform.position,Quaternion.Euler(0f,Random.Range(95,175),0f));
+            PoolManager.Pools["FireShots"].Spawn("Fireball", transform.position,Quaternion.Euler(0f,Random.Range(185,265),0f));
+            PoolManager.Pools["FireShots"].Spawn("Fireball", transform.position,Quaternion.Euler(0f,Random.Range(275,355),0f));
 
     }
 }
